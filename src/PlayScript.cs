@@ -56,6 +56,7 @@ public class PlayScript : MonoBehaviour {
 
     public float NewTime;
     public float timeLeft;
+    public bool isTimeUp;
     
 
     // Use this for initialization
@@ -247,9 +248,10 @@ public class PlayScript : MonoBehaviour {
         TimerText.text = minutes1 + ":" + seconds;
         minutes = timeLeft;
 
-        // Running out of time takes the same failure path as a hard crash.
-        if (timeLeft <= 0)
+        // Running out of time takes the same failure path as a hard crash, once.
+        if (timeLeft <= 0 && !isTimeUp)
         {
+            isTimeUp = true;
             StartCoroutine(Crash());
         }
 
