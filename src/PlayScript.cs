@@ -238,15 +238,14 @@ public class PlayScript : MonoBehaviour {
 
         // While paused or failed, timeScale is 0, so deltaTime is 0 and the countdown holds.
         timeLeft -= 1 * Time.deltaTime;
-        float minutes = timeLeft - Time.deltaTime;
+        float shownTime = timeLeft - Time.deltaTime;
        
         // Shows whole minutes and then seconds with two decimals and no zero padding, so about
         // 125.5 s left reads "2:5.50".
-        string minutes1 = ((int)minutes / 60).ToString();
-        string seconds = (minutes % 60).ToString("f2");
+        string minutes = ((int)shownTime / 60).ToString();
+        string seconds = (shownTime % 60).ToString("f2");
 
-        TimerText.text = minutes1 + ":" + seconds;
-        minutes = timeLeft;
+        TimerText.text = minutes + ":" + seconds;
 
         // Running out of time takes the same failure path as a hard crash, once.
         if (timeLeft <= 0 && !isTimeUp)
