@@ -237,7 +237,7 @@ public class PlayScript : MonoBehaviour {
     void Update () {
 
         // While paused or failed, timeScale is 0, so deltaTime is 0 and the countdown holds.
-        timeLeft -= 1 * Time.deltaTime;
+        timeLeft -= Time.deltaTime;
         float shownTime = timeLeft - Time.deltaTime;
        
         // Shows whole minutes and then seconds with two decimals and no zero padding, so about
